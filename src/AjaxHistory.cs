@@ -61,7 +61,7 @@ namespace AjaxHistory
             {
                 // The state comes back from the browser's URL, so it is HTML-encoded before going
                 // into the label.
-                mResultTimeLabel.Text = Server.HtmlEncode(e.State[historyTime].ToString());
+                mResultTimeLabel.Text = Server.HtmlEncode(e.State[historyTime]);
             }
             if (!string.IsNullOrEmpty(e.State["gridviewResult"]))
             {
